@@ -10,6 +10,7 @@ namespace FileUpdateCommon.Model.DataBase
     {
         public DataBaseAccess()
         {
+            this.Database.EnsureCreated();
         }
 
         /// <summary>

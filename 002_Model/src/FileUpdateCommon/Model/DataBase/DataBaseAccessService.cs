@@ -167,6 +167,7 @@ namespace FileUpdateCommon.Model.DataBase
                     StringUtil.ConvertBytesToStringList(logRow.DisplayParameter),
                     StringUtil.ConvertBytesToStringList(logRow.NonDisplayParameter),
                     logRow.SecureCode,
+                    logRow.CreateDate,
                     true);
                 logdateRows.Add(logdateRow);
             }
@@ -188,6 +189,7 @@ namespace FileUpdateCommon.Model.DataBase
                     StringUtil.ConvertBytesToStringList(logRow.DisplayParameter),
                     StringUtil.ConvertBytesToStringList(logRow.NonDisplayParameter),
                     logRow.SecureCode,
+                    logRow.CreateDate,
                     true);
                 logdateRows.Add(logdateRow);
             }

@@ -146,7 +146,7 @@ namespace FileUpdateCommon.Model.Log
             this.isAlter = SecurityCode.Equals(log.SecurityCode);
         }
 
-        internal LogEntryModel(LogId id, string[] @params, string[] nonDisplayPrams, string securityCode, bool isVisible = true)
+        internal LogEntryModel(LogId id, string[] @params, string[] nonDisplayPrams, string securityCode, DateTime createDate, bool isVisible = true)
         {
             this.id = id;
             this.displayParams = @params;
@@ -154,7 +154,7 @@ namespace FileUpdateCommon.Model.Log
 
             this.message = GetMessage(id, @params, out this.level);
 
-            this.createDate = DateTime.Now;
+            this.createDate = createDate;
 
             this.securityCode = CreateSecurityCode();
 
