@@ -1,3 +1,4 @@
+using JalvazaMvvm2.Util;
 using System;
 using System.Text;
 
@@ -80,7 +81,7 @@ internal sealed class FileRecord
         builder.Append(',');
         if (GetUpdateDate().HasValue)
         {
-            builder.Append(GetUpdateDate().Value.ToString(UpdateDateFormat));
+            builder.Append(GetUpdateDate().Value.ToString(XmlMessageUtil.GetMessageAsAid(UpdateDateFormat)));
         }
         builder.Append(',');
         if (!string.IsNullOrEmpty(GetOwner()))
