@@ -2,7 +2,9 @@ using FileUpdateCommon.Model;
 using FileUpdateCommon.Model.Check;
 using FileUpdateCommon.Model.Check.Item;
 using FileUpdateCommon.Model.SettingItem;
+using JalvazaMvvm2.Util.XmlSerializer;
 using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,7 +12,7 @@ using Xunit;
 namespace FileUpdateCommon.Tests
 {
     /// <summary>
-    /// The pre-check that the window runs when the check tab is selected
+    /// The check setting: the pre-check that the window runs when the check tab is selected, and its XML file
     /// </summary>
     public class SettingCheckTests
     {
@@ -50,6 +52,26 @@ namespace FileUpdateCommon.Tests
             results.Sort(new CheckResultSort());
 
             Assert.Same(failed, results[0]);
+        }
+
+        [Fact]
+        public void CheckSettingKeepsItsTargetsInTheXmlFile()
+        {
+            UpdateCheckSetting setting = new UpdateCheckSetting { OwnerCheck = true, IsResutOut = true, OutputFilePath = "/out/result.csv" };
+            setting.CheckTargets.Add(new FileCheckItem { FullPath = "/data/a.txt", IsListBoxSelected = true });
+            setting.CheckTargets.Add(new FolderCheckItem { FullPath = "/data/sub" });
+            string path = Path.GetTempFileName();
+
+            XmlFileSerializer.Save(path, setting);
+            UpdateCheckSetting loaded = XmlFileSerializer.Load<UpdateCheckSetting>(path);
+            File.Delete(path);
+
+            Assert.IsType<FileCheckItem>(loaded.CheckTargets[0]);
+            Assert.IsType<FolderCheckItem>(loaded.CheckTargets[1]);
+            Assert.Equal("/data/sub", loaded.CheckTargets[1].FullPath);
+            Assert.False(loaded.CheckTargets[0].IsListBoxSelected);
+            Assert.True(loaded.OwnerCheck && loaded.IsResutOut == true);
+            Assert.Equal("/out/result.csv", loaded.OutputFilePath);
         }
     }
 }
