@@ -3,7 +3,6 @@ using JalvazaMvvm2.Model;
 using JalvazaMvvm2.Model.AttributeModel;
 using JalvazaMvvm2.Util;
 using JalvazaMvvm2.View;
-using JalvazaMvvm2.View.Event.Arg;
 using JalvazaMvvm2.View.Trigger.Dialog;
 using FileUpdateChecker.Model.License;
 using FileUpdateChecker.Service;

@@ -25,7 +25,7 @@ namespace FileUpdateChecker.Controller.Dialog
 
             // 基本的に現在のアイテムがあるはず…ないと見れないからだ
             CheckFileModel current = vm.CurrentItem;
-            if (current.ModelStatus != CheckFileModel.Status.NOTHING)
+            if (current.ModelStatus != CheckFileModel.Status.Delete)
             {
                 vm.CurrentCheckDate = XmlMessageUtil.GetMessageAsAid(CurrentCheckDate, current.CheckDate.ToString("yyyy/MM/dd HH:mm:ss"));
                 vm.CurrentFileSize = current.FileSize;

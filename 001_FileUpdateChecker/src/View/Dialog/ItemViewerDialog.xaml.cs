@@ -1,0 +1,12 @@
+using MahApps.Metro.Controls.Dialogs;
+
+namespace FileUpdateChecker.View.Dialog
+{
+    public partial class ItemViewerDialog : CustomDialog
+    {
+        public ItemViewerDialog()
+        {
+            this.InitializeComponent();
+        }
+    }
+}
