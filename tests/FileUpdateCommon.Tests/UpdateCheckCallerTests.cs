@@ -104,6 +104,20 @@ namespace FileUpdateCommon.Tests
         }
 
         [Fact]
+        public async Task CheckEnabledSinceThePreviousCheckMarksNoFileUpdated()
+        {
+            await DataBaseAccessServiceTests.ClearDataBase();
+            UpdateCheckSetting setting = Setting(new FileCheckItem { FullPath = this.Write("a.txt", "a") });
+            setting.SHA1Check = false;
+            await new UpdateCheckCaller(setting).Check((done, total) => { }, () => false);
+
+            setting.SHA1Check = true;
+            CheckFileModel file = Assert.Single(await new UpdateCheckCaller(setting).Check((done, total) => { }, () => false));
+
+            Assert.Equal(CheckFileModel.Status.None, file.ModelStatus);
+        }
+
+        [Fact]
         public async Task CancelledCheckStoresNothing()
         {
             await DataBaseAccessServiceTests.ClearDataBase();

@@ -24,6 +24,11 @@ namespace FileUpdateCommon.Model.Check.Caller
 
         private readonly UpdateCheckSetting setting;
 
+        /// <summary>
+        /// 前回のチェック（前回記録した値だけを比較する）
+        /// </summary>
+        private CheckInfoModel previousInfo;
+
         public UpdateCheckCaller(UpdateCheckSetting setting)
         {
             this.setting = setting;
@@ -46,7 +51,7 @@ namespace FileUpdateCommon.Model.Check.Caller
             }
 
             // 前回のチェックで存在したファイル（残ったものが削除されたファイル）
-            Dictionary<string, CheckFileModel> previous = await GetPreviousFiles();
+            Dictionary<string, CheckFileModel> previous = await this.GetPreviousFiles();
             List<CheckFileModel> files = new List<CheckFileModel>();
             foreach (string path in paths)
             {
@@ -107,13 +112,14 @@ namespace FileUpdateCommon.Model.Check.Caller
             return paths.Distinct().ToList();
         }
 
-        private static async Task<Dictionary<string, CheckFileModel>> GetPreviousFiles()
+        private async Task<Dictionary<string, CheckFileModel>> GetPreviousFiles()
         {
             List<CheckInfoModel> infos = await DataBaseAccessService.GetResultInfos();
             if (infos.Count == 0)
             {
                 return new Dictionary<string, CheckFileModel>();
             }
+            this.previousInfo = infos[0];
             List<CheckFileModel> files = await DataBaseAccessService.GetResultFiles(infos[0].CheckDate);
             return files.Where(file => file.IsExists).ToDictionary(file => file.FilePath);
         }
@@ -141,7 +147,7 @@ namespace FileUpdateCommon.Model.Check.Caller
         }
 
         /// <summary>
-        /// 前回の結果がなければ新規、あればチェックした値ごとに更新を判定する
+        /// 前回の結果がなければ新規、あれば前回と今回の両方でチェックした値ごとに更新を判定する
         /// </summary>
         private void Compare(CheckFileModel file, CheckFileModel before)
         {
@@ -150,10 +156,10 @@ namespace FileUpdateCommon.Model.Check.Caller
                 file.IsNewFile = true;
                 return;
             }
-            file.IsUpdateFileSize = this.setting.FileSizeCheck && file.FileSize != before.FileSize;
-            file.IsUpdateFileModifyDate = this.setting.UpdateDateCheck && file.FileModifyDate != before.FileModifyDate;
-            file.IsUpdateOwner = this.setting.OwnerCheck && file.Owner != before.Owner;
-            file.IsUpdateSHA1 = this.setting.SHA1Check && file.SHA1 != before.SHA1;
+            file.IsUpdateFileSize = this.setting.FileSizeCheck && this.previousInfo.CheckForFileSize && file.FileSize != before.FileSize;
+            file.IsUpdateFileModifyDate = this.setting.UpdateDateCheck && this.previousInfo.CheckForUpdateDate && file.FileModifyDate != before.FileModifyDate;
+            file.IsUpdateOwner = this.setting.OwnerCheck && this.previousInfo.CheckForOwner && file.Owner != before.Owner;
+            file.IsUpdateSHA1 = this.setting.SHA1Check && this.previousInfo.CheckForSHA1 && file.SHA1 != before.SHA1;
             file.IsUpdateFile = file.IsUpdateFileSize || file.IsUpdateFileModifyDate || file.IsUpdateOwner || file.IsUpdateSHA1;
         }
 
