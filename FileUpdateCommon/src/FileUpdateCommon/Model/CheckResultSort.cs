@@ -4,22 +4,22 @@ using System.Diagnostics.CodeAnalysis;
 namespace FileUpdateCommon.Model
 {
     /// <summary>
-    /// FbNʃ\[g
+    /// チェック結果をエラーレベルの高い順に並べるクラスです
     /// </summary>
     public class CheckResultSort : IComparer<ICheckResult>
     {
         /// <summary>
-        /// R\Ԑ
+        /// 並べ替えクラスを作成する
         /// </summary>
         public CheckResultSort()
         {
         }
 
         /// <summary>
-        /// \b
+        /// エラーレベルを比較する
         /// </summary>
-        /// <param name="x">FbNʂ</param>
-        /// <param name="y">FbNʂ</param>
+        /// <param name="x">比較するチェック結果</param>
+        /// <param name="y">比較するチェック結果</param>
         public int Compare([AllowNull] ICheckResult x, [AllowNull] ICheckResult y)
         {
             if (x.ErrorLevel < y.ErrorLevel)

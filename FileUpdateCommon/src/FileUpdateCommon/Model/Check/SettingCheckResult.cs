@@ -6,7 +6,7 @@ namespace FileUpdateCommon.Model.Check
     public class SettingCheckResult
     { 
         /// <summary>
-        /// R
+        /// 結果を空で作成する
         /// </summary>
         public SettingCheckResult()
         {
@@ -14,7 +14,7 @@ namespace FileUpdateCommon.Model.Check
         }
 
         /// <summary>
-        /// `
+        /// エラーになったチェックがあるかどうか
         /// </summary>
         public bool HasError
         {

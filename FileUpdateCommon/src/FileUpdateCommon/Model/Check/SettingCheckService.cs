@@ -6,16 +6,16 @@ using System.Reflection;
 namespace FileUpdateCommon.Model.Check
 {
     /// <summary>
-    /// ̐`Tu[XTrXR[hNX
+    /// 更新チェック設定の内容をチェックするサービスクラスです
     /// </summary>
     public static class SettingCheckService
     { 
         /// <summary>
-        /// ̐`FbN
+        /// 設定内容をすべてのチェッククラスでチェックする
         /// </summary>
-        /// <param name="setting">̐`</param>
-        /// <param name="IsBatchMode">ob։ۖO:)</param>
-        /// <returns>FbN</returns>
+        /// <param name="setting">チェックする設定</param>
+        /// <param name="IsBatchMode">バッチモードで実行するかどうか</param>
+        /// <returns>チェック結果</returns>
         public static SettingCheckResult Check(UpdateCheckSetting setting, bool IsBatchMode)
         {
             SettingCheckResult result = new SettingCheckResult();

@@ -14,17 +14,17 @@ namespace FileUpdateCommon.Model.DataBase
         }
 
         /// <summary>
-        /// @
+        /// ログ
         /// </summary>
         public DbSet<LogRow> Log { get; set; }
 
         /// <summary>
-        /// FbNt@C
+        /// チェックしたファイル
         /// </summary>
         public DbSet<CheckFileRow> CheckFile { get; set; }
 
         /// <summary>
-        /// FbNɗp
+        /// チェックに用いた設定
         /// </summary>
         public DbSet<CheckInfoRow> CheckInfo { get; set; }
 
@@ -38,7 +38,7 @@ namespace FileUpdateCommon.Model.DataBase
         }
 
         /// <summary>
-        /// ɕ֌W֐ݒ肷
+        /// チェックしたファイルの主キー（チェック日時とファイルパス）を設定する
         /// </summary>
         /// <param name="modelBuilder"></param>
         protected override void OnModelCreating(ModelBuilder modelBuilder)
