@@ -294,7 +294,7 @@ namespace FileUpdateChecker.Controller
 
         public void EndCommand(Object o)
         {
-            this.RaiseCloseWindowEvent(); ;
+            this.RaiseCloseWindowEvent();
         }
     }
 }

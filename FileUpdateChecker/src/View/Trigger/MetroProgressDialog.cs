@@ -28,7 +28,7 @@ namespace FileUpdateChecker.View.Trigger
         public delegate void SetValue(double Value);
         public delegate void SetMessage(string Value);
         public delegate bool GetCancelStatus();
-        public delegate System.Threading.Tasks.Task SetClose();
+        public delegate Task SetClose();
         public delegate void SetState(SetValue MinValue, SetValue MaxValue, SetValue CurrentValue, SetMessage MessageValue, SetClose Close, GetCancelStatus GetCancel,SetVisibleCancelButton VisibleCancelButton);
         public delegate void SetVisibleCancelButton(bool IsVisible);
 

@@ -9,7 +9,7 @@ namespace FileUpdateCommon.Model.DataBase.Table
         /// <summary>
         /// チェック年月日
         /// </summary>
-        [System.ComponentModel.DataAnnotations.Key]
+        [Key]
         [Column(Order = 1)]
         public DateTime CheckDate
         {
@@ -22,7 +22,7 @@ namespace FileUpdateCommon.Model.DataBase.Table
         /// <remarks>
         /// フルパスはProductBasePathを省いた相対パスで表す
         /// </remarks>
-        [System.ComponentModel.DataAnnotations.Key]
+        [Key]
         [Column(Order = 2)]
         public string FilePath
         {
