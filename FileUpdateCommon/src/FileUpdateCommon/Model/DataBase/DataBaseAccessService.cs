@@ -22,7 +22,7 @@ namespace FileUpdateCommon.Model.DataBase
 
             // RowをModelに詰め替え
             
-            var CheckInfoRows = await db.CheckInfo.OrderByDescending(x1 => x1.CheckDate).ToListAsync();
+            var CheckInfoRows = await db.CheckInfo.OrderByDescending(x => x.CheckDate).ToListAsync();
             var CheckInfos = new List<CheckInfoModel>();
             await Task.Run(() => 
             {
@@ -40,11 +40,10 @@ namespace FileUpdateCommon.Model.DataBase
         {
             using var db = new DataBaseAccess();
             // RowをModelに詰め替え
-            var checkFileSet = db.CheckFile;
             List<CheckFileRow> CheckFileRows = null;
             await Task.Run(async () =>
             {
-                CheckFileRows = await checkFileSet.Where(x => x.CheckDate == keyInfo).ToListAsync();
+                CheckFileRows = await db.CheckFile.Where(x => x.CheckDate == keyInfo).ToListAsync();
             });
             var CheckFiles = new List<CheckFileModel>();
             await Task.Run(() =>
@@ -151,27 +150,25 @@ namespace FileUpdateCommon.Model.DataBase
         public static async Task<List<LogEntryModel>> GetLog(DateTime StartDate, DateTime EndDate )
         {
             using var db = new DataBaseAccess();
-            var logRows = db.Log;
-
-            LogRow[] logRowsDate = null;
+            LogRow[] logRows = null;
             await Task.Run(async () =>
             {
-                logRowsDate = await logRows.Where(x => x.CreateDate >= StartDate && x.CreateDate <= EndDate).ToArrayAsync();
+                logRows = await db.Log.Where(x => x.CreateDate >= StartDate && x.CreateDate <= EndDate).ToArrayAsync();
             });
 
             // RowをModelに詰め替え
-            var logdateRows = new List<LogEntryModel>();
-            foreach (var logRow in logRowsDate)
+            var logEntries = new List<LogEntryModel>();
+            foreach (var logRow in logRows)
             {
-                var logdateRow = new LogEntryModel((LogEntryModel.LogId)logRow.MessageId,
+                var logEntry = new LogEntryModel((LogEntryModel.LogId)logRow.MessageId,
                     StringUtil.ConvertBytesToStringList(logRow.DisplayParameter),
                     StringUtil.ConvertBytesToStringList(logRow.NonDisplayParameter),
                     logRow.SecureCode,
                     logRow.CreateDate,
                     true);
-                logdateRows.Add(logdateRow);
+                logEntries.Add(logEntry);
             }
-            return logdateRows;
+            return logEntries;
         }
 
 
@@ -181,30 +178,28 @@ namespace FileUpdateCommon.Model.DataBase
             var logRows = await db.Log.OrderBy(x => x.CreateDate).ToArrayAsync();
 
             // RowをModelに詰め替え
-            var logdateRows = new List<LogEntryModel>();
+            var logEntries = new List<LogEntryModel>();
 
             foreach (var logRow in logRows)
             {
-                var logdateRow = new LogEntryModel((LogEntryModel.LogId)logRow.MessageId,
+                var logEntry = new LogEntryModel((LogEntryModel.LogId)logRow.MessageId,
                     StringUtil.ConvertBytesToStringList(logRow.DisplayParameter),
                     StringUtil.ConvertBytesToStringList(logRow.NonDisplayParameter),
                     logRow.SecureCode,
                     logRow.CreateDate,
                     true);
-                logdateRows.Add(logdateRow);
+                logEntries.Add(logEntry);
             }
-            return logdateRows;
+            return logEntries;
         }
 
         public static async Task RemoveLogs(DateTime Value)
         {
             using var db = new DataBaseAccess();
-            var logs = db.Log;
-
             await Task.Run(async () =>
            {
-               var logRows = await logs.Where(x => x.CreateDate <= Value).ToArrayAsync();
-               logs.RemoveRange(logRows);
+               var logRows = await db.Log.Where(x => x.CreateDate <= Value).ToArrayAsync();
+               db.Log.RemoveRange(logRows);
            });
             await db.SaveChangesAsync();
         }
